@@ -21,10 +21,10 @@ namespace CustomInstall
 
         private void HyInstaller_AfterInstall(object sender, InstallEventArgs e)
         {
-            string s_whats_new_path = Path.Combine(this.Context.Parameters["targetdir"], "whatsnew.txt");
-            if(File.Exists(s_whats_new_path))
+            string whatsNewPath = Path.Combine(this.Context.Parameters["targetdir"], "whatsnew.txt");
+            if(File.Exists(whatsNewPath))
             {
-                Process.Start(s_whats_new_path);
+                Process.Start(whatsNewPath);
             }
         }
 
